@@ -1,0 +1,69 @@
+using System.Collections;
+using UnityEngine;
+
+public class EnemyAI3 : MonoBehaviour
+{
+	public float MoveSpeed = 5;
+
+	public Transform Player;
+
+	public float Health = 100;
+
+	public GameObject DeadReplacement;
+
+	public GameObject AnimObject;
+
+	public Vector3 StartingPoint;
+
+	public Vector3 EndingPoint;
+
+	private object Shoot;
+
+	public IEnumerator	Start()
+	{
+		this.Shoot = false;
+		this.StartingPoint = new Vector3(-73.53976f, 45.07104f, 173.4529f);
+		this.EndingPoint = new Vector3(-47.5393f, 45.07104f, 123.799f);
+		this.Player = UnityEngine.GameObject.Find("Player").transform;
+		yield return this.StartCoroutine(MoveObject(gameObject.transform, this.StartingPoint, this.EndingPoint, 3f));
+	}
+
+	public void Update()
+	{
+		transform.LookAt(this.Player);
+
+		if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.Shoot, true))
+		{
+			AnimObject.gameObject.animation.Play("StandingFire");
+			this.StartCoroutine(((AIGun)gameObject.transform.gameObject.GetComponent(typeof(AIGun))).Fire());
+		}
+
+		if (!(this.Health > 0))
+		{
+			((PlayerHealth)this.Player.gameObject.GetComponent(typeof(PlayerHealth))).GenerateEnemy();
+			UnityEngine.Object.Destroy(this.gameObject);
+			UnityEngine.GameObject a = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.DeadReplacement, this.AnimObject.transform.position, this.AnimObject.transform.rotation);
+			UnityEngine.Object.Destroy(a, 10);
+		}
+	}
+
+	public virtual IEnumerator MoveObject(Transform thisTransform, Vector3 startPos, Vector3 endPos, float time)
+	{
+		float start = 0;
+		var rate = 1f / time;
+		while(start < 1.0f)
+		{
+			this.AnimObject.animation.Play("Run");
+			start += Time.deltaTime * rate;
+			thisTransform.position = Vector3.Lerp(startPos, endPos, start);
+
+			yield return null;
+		}
+		this.Shoot = true;
+	}
+
+	public virtual void AdjustHealth(float damage)
+	{
+		this.Health -= damage;
+	}
+}
