@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Status : MonoBehaviour {
+	// Hands the damage on to the soldier's own script: EnemyAI1 to EnemyAI12 each have AdjustHealth.
+	public void ApplyDamage(float damage,Vector3 velosity){
+		SendMessage("AdjustHealth",damage);
+	}
+}
