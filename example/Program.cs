@@ -95,6 +95,7 @@ public static class Program {
 
 		UnityEngine.Object.Instantiate(health.soldier1, player.transform.position, player.transform.rotation);
 		var enemy = new GameObject("Enemy");
+		enemy.transform.position = new Vector3(0, 28, 150);
 		enemy.AddComponent<Animation>();
 		enemy.AddComponent<Enemy>().Myself = enemy.transform;
 		for (int type = 1; type <= 2; type++) new GameObject("bord" + type).AddComponent<bord>().type = type;
