@@ -117,7 +117,7 @@ public class JobTests {
 		var bulletCamera = GameObject.Find("BulletCamera").transform;
 		var offset = bulletCamera.position - victim.position;
 		Assert.InRange(offset.y, 2, 4);
-		Assert.InRange(Math.Abs(offset.x) + Math.Abs(offset.z), 0, 50);
+		Assert.InRange(Math.Max(Math.Abs(offset.x), Math.Abs(offset.z)), 0, 25);
 		Assert.True(Faces(bulletCamera, victim.position));
 		var place = bulletCamera.position;
 		var wanderer = GameObject.Find("Enemy").transform;
