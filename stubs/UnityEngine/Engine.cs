@@ -39,17 +39,18 @@ namespace UnityEngine {
 		public static void Frame(float step) {
 			Time.deltaTime = step * Time.timeScale;
 			time += Time.deltaTime;
-			var running = routines.ToList();
+			var waiting = routines.ToList();
 			var behaviours = Object.FindObjectsOfType(typeof(MonoBehaviour)).Cast<MonoBehaviour>().ToList();
+			Func<MonoBehaviour, bool> running = b => b.started && b.enabled && b != null;
 			foreach (var behaviour in behaviours.Where(b => !b.started && b.enabled && b != null)) {
 				behaviour.started = true;
 				Call(behaviour, "Start");
 			}
-			foreach (var behaviour in behaviours.Where(b => b.started && b.enabled && b != null)) Call(behaviour, "Update");
-			foreach (var coroutine in running) coroutine.Step();
+			foreach (var behaviour in behaviours.Where(running)) Call(behaviour, "Update");
+			foreach (var coroutine in waiting) coroutine.Step();
 			routines.RemoveAll(c => c.done);
 			Drawn.Clear();
-			foreach (var behaviour in behaviours.Where(b => b.started && b.enabled && b != null)) Call(behaviour, "OnGUI");
+			foreach (var behaviour in behaviours.Where(running)) Call(behaviour, "OnGUI");
 			Click = null;
 			foreach (var due in doomed.Where(d => d.Value <= time).ToList()) {
 				doomed.Remove(due);
