@@ -73,7 +73,7 @@ public static class Program {
 		}
 		var corpse = Engine.Prefab("Corpse");
 		var impact = Engine.Prefab("Impact").transform;
-		var player = new GameObject("Player");
+		var player = new GameObject("Player") { tag = "Player" };
 		player.transform.position = new Vector3(0, 28, 190);
 		player.AddComponent<SphereCollider>().radius = 1;
 		player.AddComponent<FPSInputController>();

@@ -44,6 +44,9 @@ public class AIGun : MonoBehaviour
 			if (UnityEngine.Physics.Raycast(this.Spawn.position, fwd, out hit, this.range) && hit.collider.tag == "Untagged")
 			{
 				Object.Instantiate(this.ConcreteImpact, hit.point, Quaternion.FromToRotation(UnityEngine.Vector3.forward, hit.normal));
+			}
+			else if (hit.collider != null && hit.collider.tag == "Player")
+			{
 				((PlayerHealth)this.PlayerObject.gameObject.GetComponent(typeof(PlayerHealth))).AdjustPlayerHealth(this.DamagePerBullet);
 			}
 		}

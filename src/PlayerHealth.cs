@@ -232,6 +232,7 @@ public void ShowLevelCompletedDialog()
 	if (GUI.Button (new Rect (Screen.width/2-75, (Screen.height/2-60),150,50), TNextMission)) {
 		
 		Time.timeScale = 1;
+		Application.LoadLevel("LevelInto");
 	}
 	
 

@@ -66,7 +66,7 @@ public class JobTests {
 		Assert.DoesNotContain("sound soldier1(Clone)", output.ToString());
 		Assert.DoesNotContain("Health 100%", Program.Command("wait 3"));
 		Assert.Contains("sound soldier1(Clone)", output.ToString());
-		Assert.NotNull(GameObject.Find("Impact(Clone)"));
+		Assert.Null(GameObject.Find("Impact(Clone)"));
 	}
 
 	[Fact]
@@ -140,13 +140,15 @@ public class JobTests {
 
 	[Fact]
 	public void MissionCompletedDialog() {
-		Level();
-		PlayerPrefs.SetInt("CompletedLevels", 0);
-		for (int kill = 0; kill < 20; kill++) Health().GenerateEnemy();
-		Assert.Contains("time 0 | Health 100%, Kills 20 | camera ViewCamera fov 60 | drew Box TLevelCompleted, Button TNextMission, Button TmainMenu", Program.Command("wait 0.03"));
-		Assert.Equal(1, PlayerPrefs.GetInt("CompletedLevels"));
-		Assert.Contains("[LevelInto] time 1", Program.Command("click 400 200"));
-		Assert.StartsWith("[FirstScene] time 1", Program.Command("click 400 250"));
+		foreach (var (click, level) in new[] { ("click 400 200", "LevelInto"), ("click 400 250", "FirstScene") }) {
+			Level();
+			PlayerPrefs.SetInt("CompletedLevels", 0);
+			for (int kill = 0; kill < 20; kill++) Health().GenerateEnemy();
+			Assert.Contains("time 0 | Health 100%, Kills 20 | camera ViewCamera fov 60 | drew Box TLevelCompleted, Button TNextMission, Button TmainMenu", Program.Command("wait 0.03"));
+			Assert.Equal(1, PlayerPrefs.GetInt("CompletedLevels"));
+			Program.Command(click);
+			Assert.StartsWith("[" + level + "] time 1", Program.Command("wait 0.03"));
+		}
 	}
 
 	[Fact]

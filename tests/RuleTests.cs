@@ -26,11 +26,13 @@ public class RuleTests {
 	}
 
 	[Fact]
-	public void ARayThatHitsATaggedColliderDoesNotHurtThePlayer() {
+	public void AShotThatStrikesSceneryLeavesAnImpactAndSparesThePlayer() {
 		JobTests.Level();
-		GameObject.Find("Player").tag = "Player";
+		var wall = new GameObject("Wall");
+		wall.transform.position = new Vector3(-19, 28, 161);
+		wall.AddComponent<SphereCollider>().radius = 2;
 		Assert.Contains("Health 100%", Program.Command("wait 6"));
-		Assert.Null(GameObject.Find("Impact(Clone)"));
+		Assert.NotNull(GameObject.Find("Impact(Clone)"));
 	}
 
 	[Fact]
