@@ -19,7 +19,6 @@ namespace UnityEngine {
 	}
 
 	public class SphereCollider : Collider {
-		public Vector3 center;
 		public float radius = 0.5f;
 	}
 
@@ -35,7 +34,7 @@ namespace UnityEngine {
 			hitInfo = new RaycastHit();
 			var ray = direction.normalized;
 			foreach (SphereCollider sphere in Object.FindObjectsOfType(typeof(SphereCollider))) {
-				var center = sphere.transform.position + sphere.transform.rotation * sphere.center;
+				var center = sphere.transform.position;
 				var toCenter = center - origin;
 				float along = Vector3.Dot(toCenter, ray), squared = sphere.radius * sphere.radius;
 				float missBy = Vector3.Dot(toCenter, toCenter) - along * along;
