@@ -20,25 +20,25 @@ public class EnemyAI11 : UnityEngine.MonoBehaviour
         Shoot = false;
         StartingPoint = new UnityEngine.Vector3(75.03657f, 62.48398f, 252.5922f);
         EndingPoint = new UnityEngine.Vector3(75.03657f, 62.48398f, 235.0946f);
-        Player = ((UnityEngine.GameObject)UnityEngine.GameObject.Find("Player")).transform;
-        yield return StartCoroutine_Auto(MoveObject(((UnityEngine.Component)this).transform, StartingPoint, EndingPoint, 3f));
+        Player = UnityEngine.GameObject.Find("Player").transform;
+        yield return StartCoroutine_Auto(MoveObject(transform, StartingPoint, EndingPoint, 3f));
     }
 
     public virtual void Update()
     {
-        ((UnityEngine.Transform)((UnityEngine.Component)this).transform).LookAt(Player);
+        transform.LookAt(Player);
         if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(Shoot, true))
         {
-            ((UnityEngine.Animation)AnimObject.animation).Play("StandingFire");
-            StartCoroutine_Auto(((AIGun)((UnityEngine.Component)((UnityEngine.Component)this).transform).GetComponent(typeof(AIGun))).Fire());
+            AnimObject.animation.Play("StandingFire");
+            StartCoroutine_Auto(((AIGun)transform.GetComponent(typeof(AIGun))).Fire());
         }
         // Zero health also counts as dead.
         if (!(Health > 0))
         {
-            ((PlayerHealth)((UnityEngine.Component)((UnityEngine.GameObject)((UnityEngine.Component)Player).gameObject).GetComponent(typeof(PlayerHealth)))).GenerateEnemy();
+            ((PlayerHealth)Player.gameObject.GetComponent(typeof(PlayerHealth))).GenerateEnemy();
             // Destroy takes effect at the end of the frame, so AnimObject's position and rotation
             // can still be read below.
-            UnityEngine.Object.Destroy(((UnityEngine.Component)this).gameObject);
+            UnityEngine.Object.Destroy(gameObject);
             UnityEngine.GameObject roll = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(DeadReplacement, AnimObject.transform.position, AnimObject.transform.rotation);
             // The corpse is removed ten seconds after it appears.
             UnityEngine.Object.Destroy(roll, 10);
@@ -51,11 +51,11 @@ public class EnemyAI11 : UnityEngine.MonoBehaviour
         float rate = 1.0F / time;
         while (i < 1.0F)
         {
-            ((UnityEngine.Animation)AnimObject.animation).Play("Run");
+            AnimObject.animation.Play("Run");
             // With time 3, rate is 1/3, so i reaches 1 after about three seconds; Lerp clamps any
             // overshoot, so the last step lands on endPos.
             i += UnityEngine.Time.deltaTime * rate;
-            ((UnityEngine.Transform)thisTransform).position = UnityEngine.Vector3.Lerp(startPos, endPos, i);
+            thisTransform.position = UnityEngine.Vector3.Lerp(startPos, endPos, i);
             yield return null;
         }
         // Firing starts only once the path is finished; from then on Update starts a Fire

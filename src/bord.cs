@@ -16,7 +16,7 @@ public class bord : MonoBehaviour
 		}
 		else if (this.type == 2)
 		{
-			transform.position = this.cam.ScreenToWorldPoint(new UnityEngine.Vector3((float)UnityEngine.Screen.width, 0f, 8f));
+			transform.position = this.cam.ScreenToWorldPoint(new UnityEngine.Vector3(UnityEngine.Screen.width, 0f, 8f));
 		}
 	}
 }
