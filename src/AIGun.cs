@@ -30,8 +30,7 @@ public class AIGun : MonoBehaviour
 
     public virtual IEnumerator	Fire()
 	{
-		bool a = true;
-		if (this.CanFire == a)
+		if (this.CanFire)
 		{
 			var hit = new RaycastHit();
 			UnityEngine.Vector3 fwd = this.Spawn.TransformDirection(Vector3.forward);

@@ -95,16 +95,15 @@ public void AdjustPlayerHealth(float damage) {
 
 void OnGUI() {
 	// Enable to show the Dialog
-	bool ok = true;
 	GUI.skin = guiSkin;
-	if(LevelCompleted==ok) {
+	if(LevelCompleted) {
 		ShowLevelCompletedDialog();
 	}	
-	if(LevelFailed==ok) {
+	if(LevelFailed) {
 		ShowLevelFailedDialog();
 	}
 	// The hit overlay is drawn only while the quit dialog is hidden.
-	if(QuitMission==ok) {
+	if(QuitMission) {
 		ShowQuitMissionDialog();
 	}else{
 		ActualHitAlpha -= Time.deltaTime;
