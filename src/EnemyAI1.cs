@@ -43,8 +43,8 @@ public class EnemyAI1 : MonoBehaviour
 		{
 			((PlayerHealth)this.Player.gameObject.GetComponent(typeof(PlayerHealth))).GenerateEnemy();
 			Destroy(this.gameObject);
-			UnityEngine.GameObject a = (UnityEngine.GameObject)Instantiate(this.DeadReplacement, this.AnimObject.transform.position, this.AnimObject.transform.rotation);
-			Destroy(a, 10);
+			UnityEngine.GameObject dead = (UnityEngine.GameObject)Instantiate(this.DeadReplacement, this.AnimObject.transform.position, this.AnimObject.transform.rotation);
+			Destroy(dead, 10);
 		}
 	}
 

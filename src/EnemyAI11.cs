@@ -39,9 +39,9 @@ public class EnemyAI11 : UnityEngine.MonoBehaviour
             // Destroy takes effect at the end of the frame, so AnimObject's position and rotation
             // can still be read below.
             UnityEngine.Object.Destroy(gameObject);
-            UnityEngine.GameObject roll = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(DeadReplacement, AnimObject.transform.position, AnimObject.transform.rotation);
+            UnityEngine.GameObject dead = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(DeadReplacement, AnimObject.transform.position, AnimObject.transform.rotation);
             // The corpse is removed ten seconds after it appears.
-            UnityEngine.Object.Destroy(roll, 10);
+            UnityEngine.Object.Destroy(dead, 10);
         }
     }
 

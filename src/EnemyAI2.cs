@@ -42,8 +42,8 @@ public class EnemyAI2 : MonoBehaviour
 		{
 			((PlayerHealth)this.Player.gameObject.GetComponent(typeof(PlayerHealth))).GenerateEnemy();
 			UnityEngine.Object.Destroy(gameObject);
-			UnityEngine.GameObject a = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.DeadReplacement, this.AnimObject.transform.position, this.AnimObject.transform.rotation);
-			UnityEngine.Object.Destroy(a, 10);
+			UnityEngine.GameObject dead = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.DeadReplacement, this.AnimObject.transform.position, this.AnimObject.transform.rotation);
+			UnityEngine.Object.Destroy(dead, 10);
 		}
 	}
 

@@ -42,20 +42,20 @@ public class EnemyAI3 : MonoBehaviour
 		{
 			((PlayerHealth)this.Player.gameObject.GetComponent(typeof(PlayerHealth))).GenerateEnemy();
 			UnityEngine.Object.Destroy(this.gameObject);
-			UnityEngine.GameObject a = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.DeadReplacement, this.AnimObject.transform.position, this.AnimObject.transform.rotation);
-			UnityEngine.Object.Destroy(a, 10);
+			UnityEngine.GameObject dead = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.DeadReplacement, this.AnimObject.transform.position, this.AnimObject.transform.rotation);
+			UnityEngine.Object.Destroy(dead, 10);
 		}
 	}
 
 	public virtual IEnumerator MoveObject(Transform thisTransform, Vector3 startPos, Vector3 endPos, float time)
 	{
-		float start = 0;
+		float i = 0;
 		var rate = 1f / time;
-		while(start < 1.0f)
+		while(i < 1.0f)
 		{
 			this.AnimObject.animation.Play("Run");
-			start += Time.deltaTime * rate;
-			thisTransform.position = Vector3.Lerp(startPos, endPos, start);
+			i += Time.deltaTime * rate;
+			thisTransform.position = Vector3.Lerp(startPos, endPos, i);
 
 			yield return null;
 		}
