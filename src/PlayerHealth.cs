@@ -120,62 +120,62 @@ public void GenerateEnemy()
 	// soldiers 1 to 4.
 	killed++;
 	
-	int a=0;
+	int soldierNumber=0;
 	if(killed<=10)
 	{
 		// The integer Random.Range excludes its maximum, giving 1 to 4 here and 5 to 12 below.
-		a = Random.Range(1, 5);	
+		soldierNumber = Random.Range(1, 5);	
 	}else{
-		a = Random.Range(5, 13);	
+		soldierNumber = Random.Range(5, 13);	
 	}
 	
 	
-	if(a == 1)
+	if(soldierNumber == 1)
 	{
 		// Each kill spawns exactly one replacement at this object's position and rotation.
 		Instantiate(soldier1, this.transform.position, this.transform.rotation);
 	}
-	if(a == 2)
+	if(soldierNumber == 2)
 	{
 		Instantiate(soldier2, this.transform.position, this.transform.rotation);
 	}
-	if(a == 3)
+	if(soldierNumber == 3)
 	{
 		Instantiate(soldier3, this.transform.position, this.transform.rotation);
 	}
-	if(a == 4)
+	if(soldierNumber == 4)
 	{
 		Instantiate(soldier4, this.transform.position, this.transform.rotation);
 	}
-	if(a == 5)
+	if(soldierNumber == 5)
 	{
 		Instantiate(soldier5, this.transform.position, this.transform.rotation);
 	}
-	if(a == 6)
+	if(soldierNumber == 6)
 	{
 		Instantiate(soldier6, this.transform.position, this.transform.rotation);
 	}
-	if(a == 7)
+	if(soldierNumber == 7)
 	{
 		Instantiate(soldier7, this.transform.position, this.transform.rotation);
 	}
-	if(a == 8)
+	if(soldierNumber == 8)
 	{
 		Instantiate(soldier8, this.transform.position, this.transform.rotation);
 	}
-	if(a == 9)
+	if(soldierNumber == 9)
 	{
 		Instantiate(soldier9, this.transform.position, this.transform.rotation);
 	}
-	if(a == 10)
+	if(soldierNumber == 10)
 	{
 		Instantiate(soldier10, this.transform.position, this.transform.rotation);
 	}
-	if(a == 11)
+	if(soldierNumber == 11)
 	{
 		Instantiate(soldier11, this.transform.position, this.transform.rotation);
 	}
-	if(a == 12)
+	if(soldierNumber == 12)
 	{
 		Instantiate(soldier12, this.transform.position, this.transform.rotation);
 	}
